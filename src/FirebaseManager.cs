@@ -20,7 +20,7 @@ namespace WindowsFormsApp4
 
         public async Task<List<T>> GetData<T>(string child)
         {
-            var firebase = new FirebaseClient(firebaseDatabaseUrl);
+            using var firebase = new FirebaseClient(firebaseDatabaseUrl);
             // Получение всех данных из указанного дочернего узла базы данных
             var data = await firebase.Child(child).OnceAsync<T>();
             // OnceAsync returns each child with its push key, but only the deserialized Object is
@@ -34,7 +34,7 @@ namespace WindowsFormsApp4
         {
             // PostAsync makes Firebase generate a new unique key under the node, so posting the
             // same object twice creates two separate records rather than overwriting one.
-            var firebase = new FirebaseClient(firebaseDatabaseUrl);
+            using var firebase = new FirebaseClient(firebaseDatabaseUrl);
             // Добавление данных в указанный дочерний узел базы данных с помощью POST запроса
             await firebase
                 .Child(child)

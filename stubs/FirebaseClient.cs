@@ -8,11 +8,18 @@ using System.Threading.Tasks;
 
 namespace Firebase.Database
 {
-    public class FirebaseClient(string url)
+    public class FirebaseClient(string url) : IDisposable
     {
+        private readonly HttpClient http = new HttpClient();
+
         public Query.ChildQuery Child(string name)
         {
-            return new Query.ChildQuery(url.TrimEnd('/') + "/" + name);
+            return new Query.ChildQuery(http, url.TrimEnd('/') + "/" + name);
+        }
+
+        public void Dispose()
+        {
+            http.Dispose();
         }
     }
 }
@@ -24,10 +31,8 @@ namespace Firebase.Database.Query
         public T Object { get; set; }
     }
 
-    public class ChildQuery(string url)
+    public class ChildQuery(HttpClient http, string url)
     {
-        private static readonly HttpClient http = new HttpClient();
-
         public async Task<List<FirebaseObject<T>>> OnceAsync<T>()
         {
             var children = JsonSerializer.Deserialize<Dictionary<string, T>>(await http.GetStringAsync(url + ".json"));
